@@ -132,7 +132,7 @@ namespace BelraTro.BraleRia
 				{
 					if (i == 0)
 					{
-						strLabel = strLabel + " " + strLine;
+						strLabel = (strLabel + " " + strLine).TrimStart();
 					}
 					else
 					{

@@ -58,7 +58,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Query project errors (if any)
 		/// </summary>
-		void			QueryErrors(ref QueryErrorInfo[] aoErrors);
+		void			QueryErrors(out QueryErrorInfo[] aoErrors);
 
 
 	}

@@ -4,13 +4,13 @@ namespace BelraTro.BraleRia
 	/// Behavior of a task
 	/// </summary>
 	public enum ChoiceTaskType
-	{	Estimation,				/// 0 Task will be used for estimation
+	{	Random,					/// 0 Task will be used for estimation
 		/// <summary>
-		/// SurveyOnly has the implicit value 1 and Estimation has 0, because the values follow
+		/// Fixed has the implicit value 1 and Random has 0, because the values follow
 		/// declaration order. Anything that stores or casts these as integers depends on that
 		/// order, so add new task types after this member rather than before it.
 		/// </summary>
-		SurveyOnly				/// 1 Task will not be used for estimation, it is here for experimenter's completeness
+		Fixed					/// 1 Task will not be used for estimation, it is here for experimenter's completeness
 	}
 
 	/// <summary>

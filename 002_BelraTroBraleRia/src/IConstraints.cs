@@ -6,9 +6,9 @@ namespace BelraTro.BraleRia
 	/// Type of constraint
 	/// </summary>
 	public enum ConstraintType
-	{	LevelPair,			/// 0 Level based constraint
+	{	Level,				/// 0 Level based constraint
 		/// <summary>
-		/// LinearZero is 1, between LevelPair (0) and TwoLinears (2). Inserting or reordering
+		/// LinearZero is 1, between Level (0) and TwoLinears (2). Inserting or reordering
 		/// members shifts the integer values that any cast or stored value relies on.
 		/// </summary>
 		LinearZero,			/// 1 Linear combination of a attribute's levels compared to zero
@@ -20,16 +20,16 @@ namespace BelraTro.BraleRia
 	};
 
 	/// <summary>
-	/// Only two comparators exist, so no constraint type expresses equality. Greater has the
-	/// implicit value 0 and Less has 1.
+	/// Only two comparators exist, so no constraint type expresses equality. GreaterThan has the
+	/// implicit value 0 and LessThan has 1.
 	/// </summary>
 	public enum ConstraintComparator
-	{	Greater,			/// 0 >, usually LHS > RHS
+	{	GreaterThan,		/// 0 >, usually LHS > RHS
 		/// <summary>
 		/// The trailing comments say "usually" because what counts as the left or right side
 		/// depends on the constraint type. For LinearZero, the right side is zero.
 		/// </summary>
-		Less				/// 1 <, usually LHS < RHS
+		LessThan			/// 1 <, usually LHS < RHS
 	};
 
 	/// <summary>
@@ -50,7 +50,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Get a level-level constraint
 		/// </summary>
-		void				GetLevelConstraint(int iIdx, ref int iAtt, ref int iLev1, ref int iLev2);
+		void				GetLevelConstraint(int iIdx, out int iAtt, out int iLev1, out int iLev2);
 
 		/// <summary>
 		/// Set a level-level constraint
@@ -65,7 +65,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Get a linear vs zero constraint
 		/// </summary>
-		void				GetLinearZeroConstraint(int iIdx, ref int iAtt, ref ConstraintComparator comparator);
+		void				GetLinearZeroConstraint(int iIdx, out int iAtt, out ConstraintComparator comparator);
 
 		/// <summary>
 		/// Set a linear vs zero constraint
@@ -80,7 +80,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Get a linear vs linear constraint
 		/// </summary>
-		void				GetTwoLinearsConstraint(int iIdx, ref int iAtt1, ref ConstraintComparator comparator, ref int iAtt2);
+		void				GetTwoLinearsConstraint(int iIdx, out int iAtt1, out ConstraintComparator comparator, out int iAtt2);
 
 		/// <summary>
 		/// Set a linear vs linear constraint

@@ -8,7 +8,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Get burn in iterations
 		/// </summary>
-		void			GetBurnInIterations(ref int iValue, ref int iDefault, ref int iMin, ref int iMax);
+		void			GetBurnInIterations(out int iValue, out int iDefault, out int iMin, out int iMax);
 		
 		/// <summary>
 		/// Set burn in iterations
@@ -18,7 +18,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Get saved draws
 		/// </summary>
-		void			GetSavedDraws(ref int iValue, ref int iDefault, ref int iMin, ref int iMax);
+		void			GetSavedDraws(out int iValue, out int iDefault, out int iMin, out int iMax);
 
 		/// <summary>
 		/// Set saved draws
@@ -28,7 +28,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Get skipped draws
 		/// </summary>
-		void			GetSkipDraws(ref int iValue, ref int iDefault, ref int iMin, ref int iMax);
+		void			GetSkipDraws(out int iValue, out int iDefault, out int iMin, out int iMax);
 
 		/// <summary>
 		/// Set skipped draws
@@ -38,7 +38,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Get skipped log transitions
 		/// </summary>
-		void			GetSkipLog(ref int iValue, ref int iDefault, ref int iMin, ref int iMax);
+		void			GetSkipLog(out int iValue, out int iDefault, out int iMin, out int iMax);
 
 		/// <summary>
 		/// Set skipped log transitions
@@ -48,7 +48,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Get saving of draws flag
 		/// </summary>
-		void			GetSaveRandomDraws(ref bool bValue, ref bool bDefault);
+		void			GetSaveRandomDraws(out bool bValue, out bool bDefault);
 
 		/// <summary>
 		/// Set saving of draws flag
@@ -58,7 +58,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Get task weight
 		/// </summary>
-		void			GetTaskWeight(ref double dValue, ref double dDefault, ref double dMin, ref double dMax);
+		void			GetTaskWeight(out double dValue, out double dDefault, out double dMin, out double dMax);
 
 		/// <summary>
 		/// Set task weight
@@ -68,7 +68,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Get use none value
 		/// </summary>
-		void			GetEstimateNone(ref bool bValue, ref bool bDefault);
+		void			GetEstimateNone(out bool bValue, out bool bDefault);
 
 		/// <summary>
 		/// Set use none value
@@ -78,7 +78,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Get use constraints flag
 		/// </summary>
-		void			GetUseConstraints(ref bool bValue, ref bool bDefault);
+		void			GetUseConstraints(out bool bValue, out bool bDefault);
 
 		/// <summary>
 		/// Set use constraints flag
@@ -88,7 +88,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Get use respondent filters flag
 		/// </summary>
-		void			GetUseRespondentFilter(ref bool bValue, ref bool bDefault);
+		void			GetUseRespondentFilter(out bool bValue, out bool bDefault);
 
 		/// <summary>
 		/// Set use respondent filters flag

@@ -31,7 +31,7 @@ namespace BelraTro.BraleRia
 		/// <summary>
 		/// Retrieve a respondent filter
 		/// </summary>
-		void				GetRespondentFilter(int iIdx, ref int iVariable, ref RespondentFilterComparator comparator, ref double dCompareValue);
+		void				GetRespondentFilter(int iIdx, out int iVariable, out RespondentFilterComparator comparator, out double dCompareValue);
 
 		/// <summary>
 		/// Modify a respondent filter

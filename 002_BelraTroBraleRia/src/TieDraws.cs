@@ -25,7 +25,7 @@ namespace BelraTro.BraleRia
 					{
                         case ConstraintType.Level:
                             int iAtt = 0, iLev1 = 0, iLev2 = 0;
-                            IProject.GetLevelConstraint(i, ref iAtt, ref iLev1, ref iLev2);
+                            IProject.GetLevelConstraint(i, out iAtt, out iLev1, out iLev2);
                             try
                             {
                                 // The casts to short silently wrap values outside −32768 to 32767.
@@ -40,7 +40,7 @@ namespace BelraTro.BraleRia
                         case ConstraintType.LinearZero:
                             int iAtt1 = 0;
                             ConstraintComparator enumComp1 = ConstraintComparator.GreaterThan;
-                            IProject.GetLinearZeroConstraint(i, ref iAtt1, ref enumComp1);
+                            IProject.GetLinearZeroConstraint(i, out iAtt1, out enumComp1);
                             try
                             {
                                 oTieDraws.AddLinearZeroConstraint((short)iAtt1, enumComp1);
@@ -55,7 +55,7 @@ namespace BelraTro.BraleRia
                             int iAtt2 = 0;
                             int iAtt3 = 0;
                             ConstraintComparator enumComp2 = ConstraintComparator.GreaterThan;
-                            IProject.GetTwoLinearsConstraint(i, ref iAtt2, ref enumComp2, ref iAtt3);
+                            IProject.GetTwoLinearsConstraint(i, out iAtt2, out enumComp2, out iAtt3);
                             try
                             {
                                 oTieDraws.AddTwoLinearsConstraint((short)iAtt2, enumComp2, (short)iAtt3);
