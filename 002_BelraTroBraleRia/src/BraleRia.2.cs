@@ -459,8 +459,8 @@ namespace BelraTro.BraleRia
 				// Prior covariance matrix
 				if (oPriorMatrix != null)
 				{
-					this.oPriorCovarianceMatrix.Enabled = true; 
 					this.oPriorCovarianceMatrix = oPriorMatrix;
+					this.oPriorCovarianceMatrix.Enabled = true; 
 				}
 
 				// Respondent filters
@@ -2098,7 +2098,7 @@ namespace BelraTro.BraleRia
 			}
 			else
 			{
-				for (int i = 0; i < matrix.GetLength(0) && !this.bNeedsSave; i++)
+				for (int i = 0; i < matrix.GetLength(0); i++)
 					for (int j = 0; j < matrix.GetLength(1); j++)
 						if (matrix[i, j] != this.oPriorCovarianceMatrix[i,j])
 						{

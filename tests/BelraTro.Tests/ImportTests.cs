@@ -91,7 +91,9 @@ namespace BelraTro.Tests
 				oProject.GetLinearZeroConstraint(1, out iAtt, out enumComparator);
 				Assert.Equal(2, iAtt);
 				Assert.Equal(ConstraintComparator.GreaterThan, enumComparator);
-				// .mtrx
+				// .mtrx: the imported matrix is the enabled one
+				oProject.GetUsePriorCovarianceMatrix(out bValue, out bDefault);
+				Assert.True(bValue);
 				Assert.Equal(new double[,] {{1, 0.5}, {0.5, 2}}, oProject.GetPriorCovarianceMatrix());
 				// .qal, enabled
 				oProject.GetUseRespondentFilter(out bValue, out bDefault);

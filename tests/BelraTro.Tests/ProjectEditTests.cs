@@ -211,7 +211,8 @@ namespace BelraTro.Tests
 		{
 			oProject.SetNumPriorCovarianceMatrixVariables(2);
 			Assert.Equal(new double[2, 2], oProject.GetPriorCovarianceMatrix());
-			oProject.SetNumPriorCovarianceMatrixVariables(0);
+			oProject.SetPriorCovarianceMatrix(new double[,] {{1, 2}, {3, 4}});
+			// The project is dirty already; new values of the same size are still stored
 			oProject.SetPriorCovarianceMatrix(new double[,] {{5, 6}, {7, 8}});
 			Assert.Equal(new double[,] {{5, 6}, {7, 8}}, oProject.GetPriorCovarianceMatrix());
 
