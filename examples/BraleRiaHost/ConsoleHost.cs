@@ -21,7 +21,17 @@ namespace BraleRiaHost
 			}
 			ConsoleHost oHost = new ConsoleHost();
 
-			IBraleRia oProject = BraleRiaFactory.CreateProject(astrArgs, false, oHost);
+			IBraleRia oProject;
+			try
+			{
+				oProject = BraleRiaFactory.CreateProject(astrArgs, false, oHost);
+			}
+			catch (Exception e)
+			{
+				// The module refused the input: show its message as the host's other feedback
+				Console.WriteLine("[Create Project] {0}", e.Message);
+				return 2;
+			}
 			oProject.Save();
 			string strProjectFile = oProject.GetProjectFileName();
 			Console.WriteLine("Saved {0}", strProjectFile);
