@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 
 namespace BelraTro.BraleRia
 {
@@ -67,32 +68,37 @@ namespace BelraTro.BraleRia
 			string strLine = string.Empty;
 			bool bFound = true;
 
-			while (bFound)
+			try
 			{
-				strLine = filData.ReadLine();
-				if (strLine == null)
+				while (bFound)
 				{
-					bFound = false;
-				}
-				else if (strLine.StartsWith("/@"))
-				{
-					ReadAttSection();
-				}
-				else if (strLine.StartsWith("/$"))
-				{
-					ReadQListSection();
-				}
-				else if (strLine.StartsWith("/*"))
-				{
-					ReadConditionalPriceSection();
-				}
-				else if (strLine.Length > 0)
-				{
-					aoAttributes.Add(ReadAttribute(strLine));
+					strLine = filData.ReadLine();
+					if (strLine == null)
+					{
+						bFound = false;
+					}
+					else if (strLine.StartsWith("/@"))
+					{
+						ReadAttSection();
+					}
+					else if (strLine.StartsWith("/$"))
+					{
+						ReadQListSection();
+					}
+					else if (strLine.StartsWith("/*"))
+					{
+						ReadConditionalPriceSection();
+					}
+					else if (strLine.Length > 0)
+					{
+						aoAttributes.Add(ReadAttribute(strLine));
+					}
 				}
 			}
-
-			Close();
+			finally
+			{
+				Close();
+			}
 		}
 
 		/// <summary>
@@ -158,10 +164,9 @@ namespace BelraTro.BraleRia
 
 		private void ReadAttSection()
 		{
-			// Trim runs before the null check, so an end of file here throws
-			// NullReferenceException rather than the message below.
-			string strLine = filData.ReadLine().Trim();
-			if ((strLine == null) || (strLine.Length == 0))
+			// An end of file here throws the message below.
+			string strLine = filData.ReadLine();
+			if ((strLine == null) || (strLine.Trim().Length == 0))
 			{
 				throw(new Exception("There was an error reading attribute information in the attribute section."));
 			}
@@ -200,7 +205,7 @@ namespace BelraTro.BraleRia
 				{
 					if (strLevelValue.Length > 0)
 					{
-						((Attribute)aoAttributes[i])[iBufferIdx].Value = Convert.ToDouble(strLevelValue);
+						((Attribute)aoAttributes[i])[iBufferIdx].Value = Convert.ToDouble(strLevelValue, CultureInfo.InvariantCulture);
 						iBufferIdx++;
 					}
 				}
@@ -213,8 +218,8 @@ namespace BelraTro.BraleRia
 
 		private void ReadQListSection()
 		{
-			string strLine = filData.ReadLine().Trim();
-			if ((strLine == null) || (strLine.Length == 0))
+			string strLine = filData.ReadLine();
+			if ((strLine == null) || (strLine.Trim().Length == 0))
 			{
 				throw(new Exception("There was an error reading information in the question list section."));
 			}

@@ -137,8 +137,15 @@ namespace BelraTro.BraleRia
 				XmlTextReader reader = new XmlTextReader(GetProjectFileName());
 				reader.XmlResolver = null;
 
-				BraleRiaParams_v4_0_0 par = serializer.Deserialize(reader) as BraleRiaParams_v4_0_0;
-				reader.Close();
+				BraleRiaParams_v4_0_0 par;
+				try
+				{
+					par = serializer.Deserialize(reader) as BraleRiaParams_v4_0_0;
+				}
+				finally
+				{
+					reader.Close();
+				}
 				this.Params = par;
 				this.bNeedsSave = false;
 			}
@@ -1195,7 +1202,8 @@ namespace BelraTro.BraleRia
 
 		/// <summary>
 		/// Replaces the whole attribute table, dropping existing labels, values and interactions. A
-		/// read failure is swallowed and returns the current dirty flag unchanged.
+		/// read failure is swallowed, keeps the current table and returns the current dirty flag
+		/// unchanged.
 		/// </summary>
 		public bool BuildAttributeTableFromDataFile()
 		{
@@ -1212,7 +1220,7 @@ namespace BelraTro.BraleRia
 					file.Read();
 
 					// Create the attribute table, and do a simple job on the naming
-					this.oAttributeTable = new AttributeTable();
+					AttributeTable oTable = new AttributeTable();
 					file.BuildAttributeTable(out iVariables,
 						out iVariableCardinality,
 						out aCoding);
@@ -1226,8 +1234,9 @@ namespace BelraTro.BraleRia
 							att.AddLevel(new AttributeLevel(
 								string.Format("Level {0}", j + 1),
 								(j + 1)));
-						this.oAttributeTable.AddAttribute(att);
+						oTable.AddAttribute(att);
 					}
+					this.oAttributeTable = oTable;
 					this.bNeedsSave = true;
 					file.Close();
 				}
@@ -2521,7 +2530,10 @@ namespace BelraTro.BraleRia
 
 				ChoiceDataFile oChoiceDataFile		= new ChoiceDataFile(Prj.strDataFile);
 				if(!oChoiceDataFile.Read(IStatus))
+				{
+					try{File.Delete(strTempFile);}catch{}
 					return false;
+				}
 
 				// The None option adds one estimated parameter only when estimating None is on and
 				// the data has a None option present or ignored. For example, 12 variables plus
@@ -2831,6 +2843,8 @@ namespace BelraTro.BraleRia
 						{
 							IStatus.End();
 							IStatus.RestoreDefaultMessage();
+							oChoiceDataFile.Close();
+							try{File.Delete(strTempFile);}catch{}
 							return false;
 						}
 					}
@@ -2857,7 +2871,7 @@ namespace BelraTro.BraleRia
 
 				// Report
 				bool bReportGenerated				= false;
-				if (iIncludedRespondents > 0 && iOmittedRespondents > 0)
+				if (iIncludedRespondents > 0)
 				{
 					// Restart file support
 					string strRestartFile			= System.IO.Path.ChangeExtension(strProject, ".restart");

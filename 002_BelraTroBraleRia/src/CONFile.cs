@@ -52,12 +52,17 @@ namespace BelraTro.BraleRia
 		/// </summary>
 		public void Read()
 		{
-			while (filData.PeekToken())
+			try
 			{
-				aoConstraints.Add(new CONFile.CONFileInfo(filData.ReadInt32(), filData.ReadInt32(), filData.ReadInt32()));
+				while (filData.PeekToken())
+				{
+					aoConstraints.Add(new CONFile.CONFileInfo(filData.ReadInt32(), filData.ReadInt32(), filData.ReadInt32()));
+				}
 			}
-
-			Close();
+			finally
+			{
+				Close();
+			}
 		}
 	}
 }

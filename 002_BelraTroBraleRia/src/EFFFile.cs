@@ -66,46 +66,51 @@ namespace BelraTro.BraleRia
 
 		public void Read()
 		{
-			// An empty separator array splits on whitespace. Adjacent spaces leave an empty token,
-			// which then fails in Convert.ToInt32.
-			string[] astrVEffs = filData.ReadLine().Split(new char[] {});
-			foreach (string strEff in astrVEffs)
+			try
 			{
-				// A "-" prefix marks linear coding and "#" marks user-specified coding. A bare
-				// positive number means part-worth coding, and 0 turns on None estimation.
-				if (strEff.StartsWith("-"))
+				// An empty separator array splits on whitespace. Adjacent spaces leave an empty token,
+				// which then fails in Convert.ToInt32.
+				string[] astrVEffs = filData.ReadLine().Split(new char[] {});
+				foreach (string strEff in astrVEffs)
 				{
-					aoMainEffects.Add(new EFFFileInfo(Convert.ToInt32(strEff.Remove(0, 1)), AttributeCodingMethod.Linear));
+					// A "-" prefix marks linear coding and "#" marks user-specified coding. A bare
+					// positive number means part-worth coding, and 0 turns on None estimation.
+					if (strEff.StartsWith("-"))
+					{
+						aoMainEffects.Add(new EFFFileInfo(Convert.ToInt32(strEff.Remove(0, 1)), AttributeCodingMethod.Linear));
+					}
+					else if (strEff.StartsWith("#"))
+					{
+						aoMainEffects.Add(new EFFFileInfo(Convert.ToInt32(strEff.Remove(0, 1)), AttributeCodingMethod.UserSpecified));
+					}
+					else if (Convert.ToInt32(strEff) > 0)
+					{
+						aoMainEffects.Add(new EFFFileInfo(Convert.ToInt32(strEff), AttributeCodingMethod.PartWorth));
+					}
+					else if (Convert.ToInt32(strEff) == 0)
+					{
+						bEstimateNone = true;
+					}
+					else
+					{
+						throw(new System.IO.IOException(string.Format("There was an error reading the eff file.  The text '{0}' was not valid.", strEff)));
+					}
 				}
-				else if (strEff.StartsWith("#"))
+
+				// The remaining tokens are read as pairs of one-based attribute numbers.
+				while (filData.PeekToken())
 				{
-					aoMainEffects.Add(new EFFFileInfo(Convert.ToInt32(strEff.Remove(0, 1)), AttributeCodingMethod.UserSpecified));
-				}
-				else if (Convert.ToInt32(strEff) > 0)
-				{
-					aoMainEffects.Add(new EFFFileInfo(Convert.ToInt32(strEff), AttributeCodingMethod.PartWorth));
-				}
-				else if (Convert.ToInt32(strEff) == 0)
-				{
-					bEstimateNone = true;
-				}
-				else
-				{
-					throw(new System.IO.IOException(string.Format("There was an error reading the eff file.  The text '{0}' was not valid.", strEff)));
+					int iAtt1 = filData.ReadInt32();
+					int iAtt2 = filData.ReadInt32();
+
+					// Subtract one from the attribute indexes to convert it to a zero base.
+					aoInteractions.Add(new AttributeInteraction(iAtt1 - 1, iAtt2  - 1));
 				}
 			}
-
-			// The remaining tokens are read as pairs of one-based attribute numbers.
-			while (filData.PeekToken())
+			finally
 			{
-				int iAtt1 = filData.ReadInt32();
-				int iAtt2 = filData.ReadInt32();
-
-				// Subtract one from the attribute indexes to convert it to a zero base.
-				aoInteractions.Add(new AttributeInteraction(iAtt1 - 1, iAtt2  - 1));
+				Close();
 			}
-
-			Close();
 		}
 	}
 }

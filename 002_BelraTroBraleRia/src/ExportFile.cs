@@ -45,10 +45,12 @@ namespace BelraTro.BraleRia
             }
             catch (System.IO.FileNotFoundException)
             {
+                throw;
             }
             catch (Exception)
             {
                 MessageBox.Show(string.Format("There was an error opening the file '{0}'.  Please be sure the file exists and is not open in another application.", strFileName), "Unable to open file", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                throw;
             }
         }
 

@@ -25,9 +25,8 @@ namespace BelraTro.BraleRia
 		 */
 		public void Open(string strFileName)
 		{
-			// A missing file is ignored silently and any other failure only shows a message, so no
-			// exception reaches the caller and filData keeps its previous value, which is null on
-			// a new object.
+			// A missing file passes its exception on to the caller; any other failure shows a
+			// message first. Either way nothing is read from a file that did not open.
 			try
 			{
 				// Set before the reader is created so the error message can name the file even
@@ -39,6 +38,7 @@ namespace BelraTro.BraleRia
 			} 
 			catch (FileNotFoundException)
 			{
+				throw;
 			}
 			catch (Exception)
 			{
@@ -47,6 +47,7 @@ namespace BelraTro.BraleRia
 					 "Unable to open file", 
 					 MessageBoxButtons.OK,
 					 MessageBoxIcon.Asterisk);					
+				throw;
 			}
 		} // end Open()
 

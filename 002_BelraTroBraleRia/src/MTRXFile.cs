@@ -54,12 +54,17 @@ namespace BelraTro.BraleRia
 
 		public void Read()
 		{
-			while (filData.PeekToken())
+			try
 			{
-				aoMatrix.Add(filData.ReadDouble());
+				while (filData.PeekToken())
+				{
+					aoMatrix.Add(filData.ReadDouble());
+				}
 			}
-
-			Close();
+			finally
+			{
+				Close();
+			}
 		}
 	}
 }

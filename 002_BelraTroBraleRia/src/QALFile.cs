@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace BelraTro.BraleRia
 {
@@ -30,26 +31,31 @@ namespace BelraTro.BraleRia
 		/// </summary>
 		public void Read()
 		{
-			while (filData.PeekToken())
+			try
 			{
-				string[] aoParts = filData.ReadLine().Split(new char[] {});
-				// A line without at least three space-separated parts throws
-				// IndexOutOfRangeException.
-				if (aoParts[1] == "=")
+				while (filData.PeekToken())
 				{
-					oFilterList.Add(new RespondentFilter(Convert.ToInt32(aoParts[0]), RespondentFilterComparator.Equal, Convert.ToDouble(aoParts[2]))); 
-				}
-				else if (aoParts[1] == ">")
-				{
-					oFilterList.Add(new RespondentFilter(Convert.ToInt32(aoParts[0]), RespondentFilterComparator.GreaterThan, Convert.ToDouble(aoParts[2]))); 
-				}
-				else if (aoParts[1] == "<")
-				{
-					oFilterList.Add(new RespondentFilter(Convert.ToInt32(aoParts[0]), RespondentFilterComparator.LessThan, Convert.ToDouble(aoParts[2]))); 
+					string[] aoParts = filData.ReadLine().Split(new char[] {});
+					// A line without at least three space-separated parts throws
+					// IndexOutOfRangeException.
+					if (aoParts[1] == "=")
+					{
+						oFilterList.Add(new RespondentFilter(Convert.ToInt32(aoParts[0]), RespondentFilterComparator.Equal, Convert.ToDouble(aoParts[2], CultureInfo.InvariantCulture))); 
+					}
+					else if (aoParts[1] == ">")
+					{
+						oFilterList.Add(new RespondentFilter(Convert.ToInt32(aoParts[0]), RespondentFilterComparator.GreaterThan, Convert.ToDouble(aoParts[2], CultureInfo.InvariantCulture))); 
+					}
+					else if (aoParts[1] == "<")
+					{
+						oFilterList.Add(new RespondentFilter(Convert.ToInt32(aoParts[0]), RespondentFilterComparator.LessThan, Convert.ToDouble(aoParts[2], CultureInfo.InvariantCulture))); 
+					}
 				}
 			}
-
-			Close();
+			finally
+			{
+				Close();
+			}
 		}
 	}
 }

@@ -45,29 +45,34 @@ namespace BelraTro.BraleRia
 		/// </summary>
 		public void Read()
 		{
-			oInfo.NumBurnInIterations = filData.ReadInt32();
-			oInfo.NumSavedDraws = filData.ReadInt32();
-
-			oInfo.SkipDraw = filData.ReadInt32();
-			oInfo.SkipLog = filData.ReadInt32();
-			// Any positive integer means true, and zero or a negative value means false.
-			oInfo.SaveDraws = (filData.ReadInt32() > 0);
-
-			if (filData.PeekToken())
+			try
 			{
-				oInfo.TaskWeight = filData.ReadDouble();
-			}
+				oInfo.NumBurnInIterations = filData.ReadInt32();
+				oInfo.NumSavedDraws = filData.ReadInt32();
 
-			if (filData.PeekToken())
+				oInfo.SkipDraw = filData.ReadInt32();
+				oInfo.SkipLog = filData.ReadInt32();
+				// Any positive integer means true, and zero or a negative value means false.
+				oInfo.SaveDraws = (filData.ReadInt32() > 0);
+
+				if (filData.PeekToken())
+				{
+					oInfo.TaskWeight = filData.ReadDouble();
+				}
+
+				if (filData.PeekToken())
+				{
+					oInfo.UseSmartStart = (filData.ReadInt32() > 0);
+					oInfo.PriorDegreesOfFreedom = filData.ReadInt32();
+					oInfo.PriorVariance = filData.ReadDouble();
+					oInfo.EffectsCoding = (filData.ReadInt32() > 0);
+					oInfo.RandomSeed = filData.ReadInt32();
+				}
+			}
+			finally
 			{
-				oInfo.UseSmartStart = (filData.ReadInt32() > 0);
-				oInfo.PriorDegreesOfFreedom = filData.ReadInt32();
-				oInfo.PriorVariance = filData.ReadDouble();
-				oInfo.EffectsCoding = (filData.ReadInt32() > 0);
-				oInfo.RandomSeed = filData.ReadInt32();
+				Close();
 			}
-
-			Close();
 		}
 	}
 }

@@ -32,13 +32,18 @@ namespace BelraTro.BraleRia
 
 		public void Read()
 		{
-			// The file is a whitespace-separated list of task numbers.
-			while (filData.PeekToken())
+			try
 			{
-				aoFilter.Add(filData.ReadInt32());
+				// The file is a whitespace-separated list of task numbers.
+				while (filData.PeekToken())
+				{
+					aoFilter.Add(filData.ReadInt32());
+				}
 			}
-
-			Close();
+			finally
+			{
+				Close();
+			}
 		}
 	}
 }

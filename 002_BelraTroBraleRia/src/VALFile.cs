@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 
 namespace BelraTro.BraleRia
 {
@@ -38,31 +39,36 @@ namespace BelraTro.BraleRia
 
 		public void Read()
 		{
-			while (filData.PeekToken())
+			try
 			{
-				// Each entry is a label line followed by a line of whitespace-separated values.
-				// The value count is not checked against the attribute's levels.
-				VALFileInfo oVInfo = new VALFileInfo();
-
-				oVInfo.Label = filData.ReadLine();
-				// A label on the last line has no values after it, which throws.
-				if (!filData.PeekToken())
-					throw new Exception(string.Format("The level values for the attribute '{0}' in the .val file are missing.", oVInfo.Label));
-
-				string[] strValues = filData.ReadLine().Split(new char[] {});
-				ArrayList AL = new ArrayList();
-				foreach (string strValue in strValues)
+				while (filData.PeekToken())
 				{
-					if ((strValue != null) && (strValue.Trim() != null) && (strValue.Trim().Length > 0))
-						AL.Add(Convert.ToDouble(strValue));
+					// Each entry is a label line followed by a line of whitespace-separated values.
+					// The value count is not checked against the attribute's levels.
+					VALFileInfo oVInfo = new VALFileInfo();
+
+					oVInfo.Label = filData.ReadLine();
+					// A label on the last line has no values after it, which throws.
+					if (!filData.PeekToken())
+						throw new Exception(string.Format("The level values for the attribute '{0}' in the .val file are missing.", oVInfo.Label));
+
+					string[] strValues = filData.ReadLine().Split(new char[] {});
+					ArrayList AL = new ArrayList();
+					foreach (string strValue in strValues)
+					{
+						if ((strValue != null) && (strValue.Trim() != null) && (strValue.Trim().Length > 0))
+							AL.Add(Convert.ToDouble(strValue, CultureInfo.InvariantCulture));
+					}
+					oVInfo.Values = new double[AL.Count];
+					AL.CopyTo(oVInfo.Values);
+
+					aoLevelValues.Add(oVInfo);
 				}
-				oVInfo.Values = new double[AL.Count];
-				AL.CopyTo(oVInfo.Values);
-
-				aoLevelValues.Add(oVInfo);
 			}
-
-			Close();
+			finally
+			{
+				Close();
+			}
 		}
 	}
 }

@@ -1,6 +1,7 @@
 namespace BelraTro.BraleRia
 {
 	using System.IO;
+	using System.Globalization;
 
 	/// <summary>
 	/// Writes labelled level values to a file.
@@ -39,9 +40,9 @@ namespace BelraTro.BraleRia
 				foreach (double dVal in vLabel.Values)
 				{
 					dTempVal = (double)dVal;
-					// Each value is written with two leading spaces using the current culture's
-					// number format, so a label line is followed by, for 1.5 and -2, "  1.5  -2".
-					filData.Write("  {0}", dTempVal);
+					// Each value is written with two leading spaces and '.' as the decimal point,
+					// so a label line is followed by, for 1.5 and -2, "  1.5  -2".
+					filData.Write("  {0}", dTempVal.ToString(CultureInfo.InvariantCulture));
 				}
 				filData.WriteLine();
 			}

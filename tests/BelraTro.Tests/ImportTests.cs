@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -137,7 +138,7 @@ namespace BelraTro.Tests
 		}
 
 		[Fact]
-		public void ValFileWithAnotherAttributeCountAborts()
+		public void ValFileWithAnotherAttributeCountOrAMissingFileAborts()
 		{
 			using (TestFolder oFolder = new TestFolder())
 			{
@@ -147,6 +148,47 @@ namespace BelraTro.Tests
 
 				Exception e = Assert.ThrowsAny<Exception>(() => BraleRiaFactory.CreateProject(astrFiles, false, null));
 				Assert.Equal("The number of attributes from the VAL file does not match the ATT", e.Message);
+
+				e = Assert.Throws<FileNotFoundException>(() => BraleRiaFactory.CreateProject(new string[] {astrFiles[0], oFolder.File("x.att")}, false, null));
+				Assert.Contains("x.att", e.Message);
+			}
+		}
+
+		/// <summary>
+		/// Legacy files use '.' as the decimal point whatever the user's locale: the .att and .qal
+		/// are read, the .val written and read back under one that uses a comma.
+		/// </summary>
+		[Fact]
+		public void LegacyFilesKeepTheDecimalPointUnderACommaLocale()
+		{
+			CultureInfo oCulture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				using (TestFolder oFolder = new TestFolder())
+				{
+					string strCho = oFolder.Write("s.cho", TestFolder.Cho);
+					IBraleRia oProject = BraleRiaFactory.CreateProject(new string[] {
+						strCho,
+						oFolder.Write("s.att", "A\n\nB\n\n\nC\n\nD\n\n\nE\n\nF\n\nG\n\n\n/@\n3\n2 Colour\n1.5 2\n2 Size\n1 2\n3 Price\n1 2 3\n"),
+						oFolder.Write("s.qal", "1 > 2.5\n") }, false, null);
+					Assert.Equal(1.5, oProject.GetAttributeLevelValue(0, 0));
+					int iVariable;
+					RespondentFilterComparator enumFilter;
+					double dCompareValue;
+					oProject.GetRespondentFilter(0, out iVariable, out enumFilter, out dCompareValue);
+					Assert.Equal(2.5, dCompareValue);
+
+					oProject.SetAttributeCodingMethod(0, AttributeCodingMethod.Linear);
+					oProject.CreateVALFile(new RecordingHost(), null);
+					Assert.Equal("  1.5  2", File.ReadAllLines(oFolder.File("s.val"))[1]);
+					oProject = BraleRiaFactory.CreateProject(new string[] {strCho, oFolder.File("s.val")}, false, null);
+					Assert.Equal(1.5, oProject.GetAttributeLevelValue(0, 0));
+				}
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = oCulture;
 			}
 		}
 
